@@ -49,8 +49,15 @@ namespace LordaRo.Tests
                     (int status, string body) reply = replies[Math.Min(i, replies.Length - 1)];
                     byte[] bytes = Encoding.UTF8.GetBytes(reply.body);
                     ctx.Response.StatusCode = reply.status;
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
+                    try
+                    {
+                        // A client that has read an error status may close before the body.
+                        ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        ctx.Response.Close();
+                    }
+                    catch (HttpListenerException)
+                    {
+                    }
                 }
             }) { IsBackground = true }.Start();
         }
