@@ -26,10 +26,10 @@ namespace LordaRo.Bussiness
 
             InterfaceParam param = null;
             string retMsg = string.Empty;
-            // When the settings lookup fails, msg is left null and the database message is
-            // dropped, so callers get false with no MsgInfo.
+            // When the settings lookup fails, the database message is handed on as E2001.
             if (!PosDBProc.GetInterfaceParam("812", out param, out retMsg))
             {
+                msg = ErrorMsg.E2001(retMsg);
                 return false;
             }
             if (string.IsNullOrEmpty(param.Val1))
@@ -59,17 +59,14 @@ namespace LordaRo.Bussiness
             string sendData = JsonHelper.ToJson(req);
             string res = string.Empty;
             // Success needs the transport call to succeed, the reply to have a "returncode" that
-            // parses to 0, and the reply to have data.access_token.
+            // parses to 0, and the reply to have data.access_token. A non-numeric returncode fails.
             if (WebUtils.PostTrans_Json(param.Val1, sendData, ref res))
             {
                 JObject o = JObject.Parse(res);
                 if (o["returncode"] != null)
                 {
                     int retcode;
-                    // A non-numeric returncode makes TryParse give 0, which counts as success
-                    // here.
-                    int.TryParse(o["returncode"].ToString(), out retcode);
-                    if (retcode == 0)
+                    if (int.TryParse(o["returncode"].ToString(), out retcode) && retcode == 0)
                     {
                         accesstoken = o["data"]["access_token"].ToString();
                         return true;
@@ -92,6 +89,7 @@ namespace LordaRo.Bussiness
             InterfaceParam param = null;
             if (!PosDBProc.GetInterfaceParam("812", out param, out retMsg))
             {
+                msg = ErrorMsg.E2001(retMsg);
                 return false;
             }
             if (string.IsNullOrEmpty(param.Url))
@@ -122,10 +120,9 @@ namespace LordaRo.Bussiness
                 if (o["returncode"] != null)
                 {
                     int retcode;
-                    // As with the token call, a non-numeric returncode parses to 0 and is treated
-                    // as success.
-                    int.TryParse(o["returncode"].ToString(), out retcode);
-                    if (retcode == 0)
+                    // As with the token call, only a returncode that parses to 0 is success; on
+                    // failure res.code carries the returncode as it came.
+                    if (int.TryParse(o["returncode"].ToString(), out retcode) && retcode == 0)
                     {
                         res = JsonConvert.DeserializeObject<BaseResponse>(o["data"].ToString());
                         return true;
@@ -133,7 +130,7 @@ namespace LordaRo.Bussiness
                     else
                     {
                         res = new BaseResponse();
-                        res.code = retcode.ToString();
+                        res.code = o["returncode"].ToString();
                         res.message = "调用失败";
                         msg = ErrorMsg.E2002("发票[" + req.Sheetid + "]冲红失败，请联系管理员");
                         return false;
@@ -154,14 +151,14 @@ namespace LordaRo.Bussiness
 
         /// <summary>
         /// Encodes the text in the named code page and returns it as Base64. An unknown code_type
-        /// throws from GetEncoding before the try.
+        /// gives the text as it came.
         /// </summary>
         public static string EncodeBase64(string code_type, string code)
         {
             string encode = "";
-            byte[] bytes = Encoding.GetEncoding(code_type).GetBytes(code);
             try
             {
+                byte[] bytes = Encoding.GetEncoding(code_type).GetBytes(code);
                 encode = Convert.ToBase64String(bytes);
             }
             catch

@@ -20,12 +20,10 @@ namespace LordaRo.DBProc
         {
             msg = string.Empty;
             res = null;
-            // int.Parse runs outside the try, so a non-numeric id throws to the caller instead of
-            // returning false.
-            int nid = int.Parse(id);
             StringBuilder str = new StringBuilder();
             try
             {
+                int nid = int.Parse(id);
                 object p = new object();
 
                 // The ID is bound as a parameter, not concatenated into the SQL text.

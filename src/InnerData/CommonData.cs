@@ -17,8 +17,7 @@ namespace LordaRo.InnerData
         public const string INTERFACE_PROCESSVOUCHER = "PROCESSVOUCHER";
 
         /// <summary>
-        /// CT_YLEWM and any undefined value map to an empty string, even though the enum's
-        /// Description for CT_YLEWM is "YLEWM".
+        /// Each channel maps to its Description; an undefined value maps to an empty string.
         /// </summary>
         public static string GetChannelType(ChannelType channelType)
         {
@@ -30,6 +29,8 @@ namespace LordaRo.InnerData
                     return "WECHAT";
                 case ChannelType.CT_ZFB:
                     return "ALIPAY";
+                case ChannelType.CT_YLEWM:
+                    return "YLEWM";
                 case ChannelType.CT_OTHERS:
                     return "OTHER";
                 default:

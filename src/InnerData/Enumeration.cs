@@ -6,8 +6,7 @@ namespace LordaRo.InnerData
     public enum ChannelType
     {
         /// <summary>
-        /// These Description strings match GetChannelType, except CT_YLEWM, which that method maps
-        /// to an empty string.
+        /// These Description strings match GetChannelType.
         /// </summary>
         [System.ComponentModel.Description("WECHAT")]
         CT_WX = 1,

@@ -35,5 +35,14 @@ namespace LordaRo.Tests
             Assert.Null(res);
             Assert.Equal("此接口参数未定义", msg);
         }
+
+        [Fact]
+        public void GetInterfaceParam_NonNumericIdGivesFalseAndMessage()
+        {
+            InterfaceParam res;
+            string msg;
+            Assert.False(PosDBProc.GetInterfaceParam("8l2", out res, out msg));
+            Assert.StartsWith("查询接口参数异常:", msg);
+        }
     }
 }

@@ -127,5 +127,35 @@ namespace LordaRo.Tests
             Assert.Equal("E2002", msg.Code);
             Assert.Equal("1003", res.code);
         }
+
+        [Fact]
+        public void Func_CH_MissingRowGivesDatabaseMessage()
+        {
+            Rows.DeleteRow(812);
+            object resObj;
+            MsgInfo msgInfo;
+            Assert.False(PosProc.Func_CH(Reverse("CH6"), out resObj, out msgInfo));
+            Assert.Equal("01", ((R_Innner_Resp)resObj).ReturnCode);
+            Assert.Equal("E2001", msgInfo.Code);
+            Assert.Equal("此接口参数未定义", msgInfo.Message);
+        }
+
+        [Fact]
+        public void NonNumericReturncodeIsFailure()
+        {
+            using (TestServer server = new TestServer((200, "{\"returncode\":\"E9\",\"data\":{\"access_token\":\"t\",\"code\":\"0\"}}")))
+            {
+                Set812("VAL1", server.Url);
+                Set812("URL", server.Url + "?");
+                string token;
+                BaseResponse res;
+                MsgInfo msg;
+                Assert.False(PosBussiness.GetToken_Future(out token, out msg));
+                Assert.Equal("E2002", msg.Code);
+                Assert.False(PosBussiness.ProcCH(Reverse("CH7"), "t", out res, out msg));
+                Assert.Equal("E2002", msg.Code);
+                Assert.Equal("E9", res.code);
+            }
+        }
     }
 }
