@@ -112,9 +112,12 @@ namespace LordaRo.Utils
                 }
                 // GetResponse throws WebException for non-success HTTP statuses, so an error
                 // status also goes to the retry branch.
-                StreamReader sr = new StreamReader(webRequest.GetResponse().GetResponseStream());
-                string resp = sr.ReadToEnd().Trim();
-                response = resp;
+                using (WebResponse webResponse = webRequest.GetResponse())
+                using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
+                {
+                    string resp = sr.ReadToEnd().Trim();
+                    response = resp;
+                }
                 LogHelper.InfoInterface("接口接收 ", "[" + MaskSecrets(url) + "]数据:" + MaskSecrets(response));
                 return true;
             }
@@ -140,9 +143,12 @@ namespace LordaRo.Utils
                     {
                         newStream.Write(byteArray, 0, byteArray.Length);
                     }
-                    StreamReader sr = new StreamReader(webRequest.GetResponse().GetResponseStream());
-                    string resp = sr.ReadToEnd().Trim();
-                    response = resp;
+                    using (WebResponse webResponse = webRequest.GetResponse())
+                    using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
+                    {
+                        string resp = sr.ReadToEnd().Trim();
+                        response = resp;
+                    }
                     LogHelper.InfoInterface("接口异常再次接收 ", "数据:" + MaskSecrets(response));
                     return true;
                 }
