@@ -115,7 +115,6 @@ namespace LordaRo.Bussiness
             // already end with '?' or '&'.
             if (WebUtils.PostTrans_Json(param.Url + "method=roc-inv-cus.invoiceapi.reverse&token=" + token, sendData, ref resString))
             {
-                res = new BaseResponse();
                 JObject o = JObject.Parse(resString);
                 if (o["returncode"] != null)
                 {

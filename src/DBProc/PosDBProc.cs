@@ -24,12 +24,10 @@ namespace LordaRo.DBProc
             try
             {
                 int nid = int.Parse(id);
-                object p = new object();
-
                 // The ID is bound as a parameter, not concatenated into the SQL text.
                 str.Append("select ID,NAME,APPKEY,APPSECRET,URL,VAL1,VAL2,VAL3,VAL4 from POS_INTERFACE WHERE ID= :ID ");
 
-                p = new { ID = nid };
+                object p = new { ID = nid };
 
                 DataTable dt = DbHelper.SelectAll(str.ToString(), p);
 

@@ -44,10 +44,9 @@ namespace LordaRo.Proc
         {
             resObj = null;
             msgInfo = null;
-            P_Reverse req = new P_Reverse();
-            req = innerReqObj;
+            P_Reverse req = innerReqObj;
             bool ret = false;
-            BaseResponse res = new BaseResponse();
+            BaseResponse res;
             string strToken = string.Empty;
 
             // The cancellation is attempted only after a token is obtained; otherwise ret stays

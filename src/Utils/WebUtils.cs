@@ -115,8 +115,7 @@ namespace LordaRo.Utils
                 using (WebResponse webResponse = webRequest.GetResponse())
                 using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
                 {
-                    string resp = sr.ReadToEnd().Trim();
-                    response = resp;
+                    response = sr.ReadToEnd().Trim();
                 }
                 LogHelper.InfoInterface("接口接收 ", "[" + MaskSecrets(url) + "]数据:" + MaskSecrets(response));
                 return true;
@@ -146,8 +145,7 @@ namespace LordaRo.Utils
                     using (WebResponse webResponse = webRequest.GetResponse())
                     using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
                     {
-                        string resp = sr.ReadToEnd().Trim();
-                        response = resp;
+                        response = sr.ReadToEnd().Trim();
                     }
                     LogHelper.InfoInterface("接口异常再次接收 ", "数据:" + MaskSecrets(response));
                     return true;
