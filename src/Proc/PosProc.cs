@@ -26,7 +26,7 @@ namespace LordaRo.Proc
             {
                 innerRequest = JsonHelper.FromJson<P_Reverse>(JsonHelper.ToJson(reqObj));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 msgInfo = ErrorMsg.E2001("入参转化失败");
                 return false;
